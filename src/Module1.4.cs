@@ -1,7 +1,5 @@
 using boost;
-using ComipoTweet;
 using Microsoft.VisualC;
-using stdcli.native;
 using System;
 using System.Windows;
 using System.Windows.Forms;
