@@ -44,8 +44,8 @@ internal partial class Module1
 				// pass the surplus tail to nik. Then set last to first + count*104.
 				if ((uint)count <= (uint)oldSize)
 				{
-					I2135* newLast = shs(rightFirst, rightLast, oldFirst);
-					nik(target, newLast, *(int*)((nint)target + 16));
+					I2135* newLast = shs((I2135*)rightFirst, (I2135*)rightLast, (I2135*)oldFirst);
+					nik(target, newLast, (I2135*)*(int*)((nint)target + 16));
 					*(int*)((nint)target + 16) = (*(int*)((nint)_Right + 16) - *(int*)((nint)_Right + 12)) / 104 * 104 + *(int*)((nint)target + 12);
 				}
 				else
@@ -60,8 +60,8 @@ internal partial class Module1
 					{
 						int sourceFirst = *(int*)((nint)_Right + 12);
 						I2135* sourceMiddle = (I2135*)(oldSize * 104 + sourceFirst);
-						shs(sourceFirst, sourceMiddle, oldFirst);
-						*(int*)((nint)target + 16) = shu(target, sourceMiddle, *(int*)((nint)_Right + 16), *(int*)((nint)target + 16));
+						shs((I2135*)sourceFirst, sourceMiddle, (I2135*)oldFirst);
+						*(int*)((nint)target + 16) = (int)shu(target, sourceMiddle, (I2135*)*(int*)((nint)_Right + 16), (I2135*)*(int*)((nint)target + 16));
 					}
 					else
 					{
@@ -69,13 +69,13 @@ internal partial class Module1
 						// nhv returns false, last is not rewritten here.
 						if (oldFirst != 0)
 						{
-							nik(target, oldFirst, oldLast);
-							delete(*(int*)((nint)target + 12));
+							nik(target, (I2135*)oldFirst, (I2135*)oldLast);
+							delete((void*)*(int*)((nint)target + 12));
 						}
 						uint newCount = (uint)((*(int*)((nint)_Right + 16) - *(int*)((nint)_Right + 12)) / 104);
 						if (nhv(target, newCount))
 						{
-							*(int*)((nint)target + 16) = shu(target, *(int*)((nint)_Right + 12), *(int*)((nint)_Right + 16), *(int*)((nint)target + 12));
+							*(int*)((nint)target + 16) = (int)shu(target, (I2135*)*(int*)((nint)_Right + 12), (I2135*)*(int*)((nint)_Right + 16), (I2135*)*(int*)((nint)target + 12));
 						}
 					}
 				}
@@ -148,7 +148,7 @@ internal partial class Module1
 				if ((uint)count <= (uint)oldSize)
 				{
 					I1772* newLast = sib(rightFirst, rightLast, oldFirst);
-					nio(target, newLast, *(int*)((nint)target + 16));
+					nio(target, newLast, (I1772*)*(int*)((nint)target + 16));
 					*(int*)((nint)target + 16) = (*(int*)((nint)_Right + 16) - *(int*)((nint)_Right + 12)) / 48 * 48 + *(int*)((nint)target + 12);
 				}
 				else
@@ -159,19 +159,19 @@ internal partial class Module1
 						int sourceFirst = *(int*)((nint)_Right + 12);
 						I1772* sourceMiddle = (I1772*)(oldSize * 48 + sourceFirst);
 						sib(sourceFirst, sourceMiddle, oldFirst);
-						*(int*)((nint)target + 16) = sid(target, sourceMiddle, *(int*)((nint)_Right + 16), *(int*)((nint)target + 16));
+						*(int*)((nint)target + 16) = (int)sid(target, sourceMiddle, (I1772*)*(int*)((nint)_Right + 16), (I1772*)*(int*)((nint)target + 16));
 					}
 					else
 					{
 						if (oldFirst != 0)
 						{
-							nio(target, oldFirst, oldLast);
-							delete(*(int*)((nint)target + 12));
+							nio(target, (I1772*)oldFirst, (I1772*)oldLast);
+							delete((void*)*(int*)((nint)target + 12));
 						}
 						uint newCount = (uint)((*(int*)((nint)_Right + 16) - *(int*)((nint)_Right + 12)) / 48);
 						if (nhx(target, newCount))
 						{
-							*(int*)((nint)target + 16) = sid(target, *(int*)((nint)_Right + 12), *(int*)((nint)_Right + 16), *(int*)((nint)target + 12));
+							*(int*)((nint)target + 16) = (int)sid(target, (I1772*)*(int*)((nint)_Right + 12), (I1772*)*(int*)((nint)_Right + 16), (I1772*)*(int*)((nint)target + 12));
 						}
 					}
 				}
@@ -220,7 +220,7 @@ internal partial class Module1
 						int sourceFirst = *(int*)((nint)_Right + 12);
 						I2221* sourceMiddle = (I2221*)(oldSize * 472 + sourceFirst);
 						siv(sourceFirst, sourceMiddle, oldFirst);
-						*(int*)((nint)target + 16) = sig(target, sourceMiddle, *(int*)((nint)_Right + 16), *(int*)((nint)target + 16));
+						*(int*)((nint)target + 16) = (int)sig(target, sourceMiddle, (I2221*)*(int*)((nint)_Right + 16), (I2221*)*(int*)((nint)target + 16));
 					}
 					else
 					{
@@ -237,12 +237,12 @@ internal partial class Module1
 								}
 								while ((nint)oldItem != (nint)oldEnd);
 							}
-							delete(*(int*)((nint)target + 12));
+							delete((void*)*(int*)((nint)target + 12));
 						}
 						uint newCount = (uint)((*(int*)((nint)_Right + 16) - *(int*)((nint)_Right + 12)) / 472);
 						if (nht(target, newCount))
 						{
-							*(int*)((nint)target + 16) = sig(target, *(int*)((nint)_Right + 12), *(int*)((nint)_Right + 16), *(int*)((nint)target + 12));
+							*(int*)((nint)target + 16) = (int)sig(target, (I2221*)*(int*)((nint)_Right + 12), (I2221*)*(int*)((nint)_Right + 16), (I2221*)*(int*)((nint)target + 12));
 						}
 					}
 				}
@@ -281,18 +281,18 @@ internal partial class Module1
 						int sourceFirst = *(int*)((nint)_Right + 12);
 						I2274* sourceMiddle = (I2274*)(oldSize * 52 + sourceFirst);
 						sik(sourceFirst, sourceMiddle, oldFirst);
-						*(int*)((nint)target + 16) = sim(target, sourceMiddle, *(int*)((nint)_Right + 16), *(int*)((nint)target + 16));
+						*(int*)((nint)target + 16) = (int)sim(target, sourceMiddle, (I2274*)*(int*)((nint)_Right + 16), (I2274*)*(int*)((nint)target + 16));
 					}
 					else
 					{
 						if (oldFirst != 0)
 						{
-							delete(oldFirst);
+							delete((void*)oldFirst);
 						}
 						uint newCount = (uint)((*(int*)((nint)_Right + 16) - *(int*)((nint)_Right + 12)) / 52);
 						if (nhp(target, newCount))
 						{
-							*(int*)((nint)target + 16) = sim(target, *(int*)((nint)_Right + 12), *(int*)((nint)_Right + 16), *(int*)((nint)target + 12));
+							*(int*)((nint)target + 16) = (int)sim(target, (I2274*)*(int*)((nint)_Right + 12), (I2274*)*(int*)((nint)_Right + 16), (I2274*)*(int*)((nint)target + 12));
 						}
 					}
 				}
@@ -319,7 +319,7 @@ internal partial class Module1
 				int oldSize = (oldLast - oldFirst) / 28;
 				if ((uint)count <= (uint)oldSize)
 				{
-					std.ef* newLast = nvm(rightFirst, rightLast, oldFirst);
+					std.ef* newLast = nvm((std.ef*)rightFirst, (std.ef*)rightLast, (std.ef*)oldFirst);
 					std.ef* end = (std.ef*)(*(int*)((nint)target + 16));
 					std.ef* item = newLast;
 					if ((nint)newLast != (nint)end)
@@ -340,8 +340,8 @@ internal partial class Module1
 					{
 						int sourceFirst = *(int*)((nint)_Right + 12);
 						std.ef* sourceMiddle = (std.ef*)(oldSize * 28 + sourceFirst);
-						nvm(sourceFirst, sourceMiddle, oldFirst);
-						*(int*)((nint)target + 16) = sip(target, sourceMiddle, *(int*)((nint)_Right + 16), *(int*)((nint)target + 16));
+						nvm((std.ef*)sourceFirst, sourceMiddle, (std.ef*)oldFirst);
+						*(int*)((nint)target + 16) = (int)sip(target, sourceMiddle, (std.ef*)*(int*)((nint)_Right + 16), (std.ef*)*(int*)((nint)target + 16));
 					}
 					else
 					{
@@ -358,12 +358,12 @@ internal partial class Module1
 								}
 								while ((nint)oldItem != (nint)oldEnd);
 							}
-							delete(*(int*)((nint)target + 12));
+							delete((void*)*(int*)((nint)target + 12));
 						}
 						uint newCount = (uint)((*(int*)((nint)_Right + 16) - *(int*)((nint)_Right + 12)) / 28);
 						if (nhr(target, newCount))
 						{
-							*(int*)((nint)target + 16) = sip(target, *(int*)((nint)_Right + 12), *(int*)((nint)_Right + 16), *(int*)((nint)target + 12));
+							*(int*)((nint)target + 16) = (int)sip(target, (std.ef*)*(int*)((nint)_Right + 12), (std.ef*)*(int*)((nint)_Right + 16), (std.ef*)*(int*)((nint)target + 12));
 						}
 					}
 				}
@@ -665,28 +665,69 @@ internal partial class Module1
 		return ((rand.NextDouble() - 1.0) * (double)spread / (double)range + 1.0) * _v;
 	}
 	
-	internal static unsafe Geometry smj(I1097* view, Random rand, double dpi)
+	/// <summary>
+	/// The members whose signatures name PresentationCore (WPF) types. Mono will not load a class
+	/// with such a signature, so they stand apart from Module1; they are not run here.
+	/// </summary>
+	internal static class Wpf
 	{
-		double top = *(double*)((nint)view + 128) + 1744.0;
-		CombinedGeometry combined = new CombinedGeometry();
-		PathGeometry outer = new PathGeometry();
-		// The integer *16/10 truncates before dpi scaling: 25 becomes 40 and 7 becomes 11. The
-		// third value (offset 360/364) is not scaled by dpi.
-		PathFigure outerFigure = smg(view, rand, dpi, -412.0, top, *(int*)((nint)view + 360) * 16 / 10, RoundInt(*(int*)((nint)view + 344) * 16 / 10 * dpi / 150.0), RoundInt(*(int*)((nint)view + 348) * 16 / 10 * dpi / 150.0));
-		outer.Figures = new PathFigureCollection();
-		outer.Figures.Add(outerFigure);
-		// The inner figure draws from the same Random after the outer one. Swapping the two calls
-		// changes both shapes for a given seed.
-		PathGeometry inner = new PathGeometry();
-		PathFigure innerFigure = smg(view, rand, dpi, -412.0, top, *(int*)((nint)view + 364) * 16 / 10, RoundInt(*(int*)((nint)view + 352) * 16 / 10 * dpi / 150.0), RoundInt(*(int*)((nint)view + 356) * 16 / 10 * dpi / 150.0));
-		inner.Figures = new PathFigureCollection();
-		inner.Figures.Add(innerFigure);
-		combined.Geometry1 = outer;
-		combined.Geometry2 = inner;
-		// Xor keeps only the area covered by exactly one figure, so the inner figure cuts a hole
-		// in the outer.
-		combined.GeometryCombineMode = GeometryCombineMode.Xor;
-		return combined;
+		/// <summary>
+		/// One closed figure of count points around (x, y) on the ellipse of radii radiusX and
+		/// radiusY, each radius jittered by smf (two draws from rand per point).
+		/// </summary>
+		internal static unsafe PathFigure smg(I1097* view, Random rand, double dpi, double x, double y, int count, int radiusX, int radiusY)
+		{
+			PathFigure figure = new PathFigure();
+			PolyLineSegment segment = new PolyLineSegment();
+			for (int i = 0; i < count; i++)
+			{
+				double angle = 2.0 * Math.PI * i / count;
+				System.Windows.Point point = new System.Windows.Point(x + smf(view, rand, dpi, radiusX) * Math.Cos(angle), y + smf(view, rand, dpi, radiusY) * Math.Sin(angle));
+				if (i == 0)
+				{
+					figure.StartPoint = point;
+				}
+				else
+				{
+					segment.Points.Add(point);
+				}
+			}
+			figure.Segments.Add(segment);
+			figure.IsClosed = true;
+			return figure;
+		}
+
+		internal static unsafe Geometry smj(I1097* view, Random rand, double dpi)
+		{
+			double top = *(double*)((nint)view + 128) + 1744.0;
+			CombinedGeometry combined = new CombinedGeometry();
+			PathGeometry outer = new PathGeometry();
+			// The integer *16/10 truncates before dpi scaling: 25 becomes 40 and 7 becomes 11. The
+			// third value (offset 360/364) is not scaled by dpi.
+			PathFigure outerFigure = smg(view, rand, dpi, -412.0, top, *(int*)((nint)view + 360) * 16 / 10, RoundInt(*(int*)((nint)view + 344) * 16 / 10 * dpi / 150.0), RoundInt(*(int*)((nint)view + 348) * 16 / 10 * dpi / 150.0));
+			outer.Figures = new PathFigureCollection();
+			outer.Figures.Add(outerFigure);
+			// The inner figure draws from the same Random after the outer one. Swapping the two calls
+			// changes both shapes for a given seed.
+			PathGeometry inner = new PathGeometry();
+			PathFigure innerFigure = smg(view, rand, dpi, -412.0, top, *(int*)((nint)view + 364) * 16 / 10, RoundInt(*(int*)((nint)view + 352) * 16 / 10 * dpi / 150.0), RoundInt(*(int*)((nint)view + 356) * 16 / 10 * dpi / 150.0));
+			inner.Figures = new PathFigureCollection();
+			inner.Figures.Add(innerFigure);
+			combined.Geometry1 = outer;
+			combined.Geometry2 = inner;
+			// Xor keeps only the area covered by exactly one figure, so the inner figure cuts a hole
+			// in the outer.
+			combined.GeometryCombineMode = GeometryCombineMode.Xor;
+			return combined;
+		}
+
+		/// <summary>
+		/// Colour bytes are read as red, green and blue at offsets 0 to 2, with alpha at 3.
+		/// </summary>
+		internal static unsafe System.Windows.Media.Brush ruv(I1088* self, I1010* color)
+		{
+			return (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)(System.Windows.Media.Color.FromArgb((byte)(*((byte*)(((nint)color + 3)))), (byte)(*((byte*)(color))), (byte)(*((byte*)(((nint)color + 1)))), (byte)(*((byte*)(((nint)color + 2))))))));
+		}
 	}
 	
 	internal static unsafe I1035* sml(I1097* view, I1035* size)
@@ -725,9 +766,9 @@ internal partial class Module1
 	
 	internal static unsafe void snm(I1115* editor, HBITMAP__* hbmp)
 	{
-		// FromHbitmap returns a separate Bitmap, so hbmp stays the caller's to release. Only this
+		// The handle's Bitmap is copied, so hbmp stays the caller's to release. Only this
 		// copy is disposed after the overload returns.
-		Bitmap bitmap = System.Drawing.Image.FromHbitmap(new IntPtr((void*)hbmp));
+		Bitmap bitmap = new Bitmap(HandleTarget<Bitmap>((int)hbmp));
 		snm(editor, bitmap);
 		if (bitmap != null)
 		{
@@ -944,11 +985,11 @@ internal partial class Module1
 	internal static unsafe void sqk(std.aec* pointer)
 	{
 		// Deletes the pointer held at offset 0 and leaves the slot unchanged.
-		delete(*(int*)pointer);
+		delete((void*)*(int*)pointer);
 	}
 	
 	internal static unsafe void sql(std.aed* pointer)
 	{
-		delete(*(int*)pointer);
+		delete((void*)*(int*)pointer);
 	}
 }

@@ -284,8 +284,8 @@ internal partial class Module1
         {
             for (int i = 0; i < count; i++)
             {
-                ReleaseItem(owner, items[i]);
-                items[i] = null;
+                ReleaseItem(owner, (byte*)*(int*)((byte*)items + 4 * i));
+                *(int*)((byte*)items + 4 * i) = 0;
             }
         }
     }
@@ -739,11 +739,11 @@ internal partial class Module1
             Marshal.Copy((IntPtr)(void*)bytes, data, 0, length);
             stream = new MemoryStream();
             stream.Write(data, 0, data.Length);
-            // GDI+ needs the stream alive for the Bitmap's lifetime, so GetHbitmap takes the GDI
+            // GDI+ needs the stream alive for the Bitmap's lifetime, so the handle takes a Bitmap
             // copy before either is disposed. The holder then owns that handle until DeleteObject
             // frees it.
             Bitmap bitmap = new Bitmap(stream);
-            *(int*)holder = (int)bitmap.GetHbitmap();
+            *(int*)holder = NewHandle(new Bitmap(bitmap));
             stream.Dispose();
             bitmap.Dispose();
         }
@@ -767,7 +767,7 @@ internal partial class Module1
     {
         for (; first != last; first += 48)
         {
-            txr(first, value);
+            txr((std.ef*)first, (std.ef*)value);
             *(int*)(first + 28) = *(int*)(value + 28);
             *(int*)(first + 32) = *(int*)(value + 32);
             *(first + 36) = *(value + 36);
@@ -787,7 +787,7 @@ internal partial class Module1
         {
             last -= 48;
             destination -= 48;
-            txr(destination, last);
+            txr((std.ef*)destination, (std.ef*)last);
             *(int*)(destination + 28) = *(int*)(last + 28);
             *(int*)(destination + 32) = *(int*)(last + 32);
             *(destination + 36) = *(last + 36);

@@ -461,7 +461,7 @@ internal partial class Module1
         // wParam 1204 triggers a refresh.
         if (message != 32973u)
         {
-            return qwr((I1131*)list, message, wParam, lParam);
+            return CallDefaultWindowProc((I1131*)list, message, wParam, lParam);
         }
         if (wParam == 1204u)
         {
@@ -627,7 +627,7 @@ internal partial class Module1
 
     internal static unsafe void nzh(I1056* manager)
     {
-        qwu((I1131*)manager);
+        OnDestroy((I1131*)manager);
     }
 
     internal static unsafe int nzp(I1056* manager, int commandId)
@@ -722,7 +722,7 @@ internal partial class Module1
 
     internal static unsafe void oak(I1057* manager)
     {
-        qwu((I1131*)manager);
+        OnDestroy((I1131*)manager);
     }
 
     internal static unsafe int oaw(I1057* list)

@@ -67,7 +67,7 @@ internal partial class Module1
     internal static unsafe double orw(I1077* a, double x, double y)
     {
         double num = Math.Acos(x / Math.Sqrt(x * x + y * y));
-        double PIO180 = I3634(num);
+        double PIO180 = RadianToDegree(num);
         if (y < 0.0)
         {
             PIO180 = 360.0 - PIO180;

@@ -418,13 +418,13 @@ internal partial class Module1
   }
 
   /// <summary>
-  /// WM_KILLFOCUS (8) is swallowed here and never reaches qwr. All other messages go through qwr.
+  /// WM_KILLFOCUS (8) is swallowed here; all other messages go through CallDefaultWindowProc.
   /// </summary>
   internal static unsafe int ButtonWindowProc(I1090* button, uint message, uint wParam, int lParam)
   {
     if (message != 8u)
     {
-      return qwr((I1131*)button, message, wParam, lParam);
+      return CallDefaultWindowProc((I1131*)button, message, wParam, lParam);
     }
     return 0;
   }
@@ -439,25 +439,25 @@ internal partial class Module1
     I1090* firstPath = (I1090*)((nint)button + 192);
     if (!tyb((std.ef*)firstPath))
     {
-      qwj(txt((std.ef*)firstPath));
+      IgnoreText(txt((std.ef*)firstPath));
       tzh((std.ef*)firstPath);
     }
     secondPath = (I1090*)((nint)button + 220);
     if (!tyb((std.ef*)secondPath))
     {
-      qwj(txt((std.ef*)secondPath));
+      IgnoreText(txt((std.ef*)secondPath));
       tzh((std.ef*)secondPath);
     }
     thirdPath = (I1090*)((nint)button + 248);
     if (!tyb((std.ef*)thirdPath))
     {
-      qwj(txt((std.ef*)thirdPath));
+      IgnoreText(txt((std.ef*)thirdPath));
       tzh((std.ef*)thirdPath);
     }
     fourthPath = (I1090*)((nint)button + 276);
     if (!tyb((std.ef*)fourthPath))
     {
-      qwj(txt((std.ef*)fourthPath));
+      IgnoreText(txt((std.ef*)fourthPath));
       tzh((std.ef*)fourthPath);
     }
   }
@@ -630,7 +630,7 @@ internal partial class Module1
           {
             sourceFirst = *(int*)((nint)_Right + 12);
             middle = (I1103**)(size * 4 + sourceFirst);
-            nro(sourceFirst, middle, first);
+            nro(sourceFirst, (int)middle, first);
             *(int*)((nint)vec + 16) = (int)CopyRange(vec, middle, (I1103**)*(int*)((nint)_Right + 16), (I1103**)*(int*)((nint)vec + 16));
           }
           else
@@ -639,7 +639,7 @@ internal partial class Module1
             // source count.
             if (first != 0)
             {
-              delete(first);
+              delete((void*)first);
             }
             uint newCount = (uint)(*(int*)((nint)_Right + 16) - *(int*)((nint)_Right + 12) >> 2);
             if (nqf(vec, newCount))
@@ -672,7 +672,7 @@ internal partial class Module1
 
   internal static unsafe void FreeVectorBuffer(std.sg* buffer)
   {
-    delete(*(int*)buffer);
+    delete((void*)*(int*)buffer);
   }
 
   /// <summary>
@@ -944,7 +944,7 @@ internal partial class Module1
 
   /// <summary>
   /// Key down and up go to the parent of the panel's window, whose handle is at offset 16, instead
-  /// of qwr.
+  /// of CallDefaultWindowProc.
   /// </summary>
   internal static unsafe int PanelWindowProc(I1096* panel, uint message, uint wParam, int lParam)
   {
@@ -953,12 +953,12 @@ internal partial class Module1
       SendMessageW(GetParent((HWND__*)*(int*)((nint)panel + 16)), message, wParam, lParam);
       return 1;
     }
-    return qwr((I1131*)panel, message, wParam, lParam);
+    return CallDefaultWindowProc((I1131*)panel, message, wParam, lParam);
   }
 
   internal static unsafe void FreeListBuffer(std.ss* buffer)
   {
-    delete(*(int*)buffer);
+    delete((void*)*(int*)buffer);
   }
 
   [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -1020,12 +1020,12 @@ internal partial class Module1
 
   internal static unsafe void FreeItemSetStorage(std.to* storage)
   {
-    delete(*(int*)storage);
+    delete((void*)*(int*)storage);
   }
 
   internal static unsafe void FreePageSetStorage(std.tp* storage)
   {
-    delete(*(int*)storage);
+    delete((void*)*(int*)storage);
   }
 
   /// <summary>
@@ -1040,7 +1040,7 @@ internal partial class Module1
 
   internal static unsafe void FreeFontMapStorage(std.tr* storage)
   {
-    delete(*(int*)storage);
+    delete((void*)*(int*)storage);
   }
 
   internal static unsafe I1112** ItemSetNodeValue(std.ts._Node* _Pnode)

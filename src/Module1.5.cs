@@ -36,8 +36,8 @@ internal unsafe partial class Module1
     {
       do
       {
-        pra(self, *(std.ts._Node**)((long)_Pnext + 8));
-        _Pnext = *(std.ts._Node**)_Pnext;
+        pra(self, (std.ts._Node*)*(int*)((long)_Pnext + 8));
+        _Pnext = (std.ts._Node*)*(int*)_Pnext;
         delete((void*)_Rootnode);
         _Rootnode = _Pnext;
       }
@@ -53,8 +53,8 @@ internal unsafe partial class Module1
     {
       do
       {
-        prd(self, *(std.tt._Node**)((long)_Pnext + 8));
-        _Pnext = *(std.tt._Node**)_Pnext;
+        prd(self, (std.tt._Node*)*(int*)((long)_Pnext + 8));
+        _Pnext = (std.tt._Node*)*(int*)_Pnext;
         delete((void*)_Rootnode);
         _Rootnode = _Pnext;
       }
@@ -74,8 +74,8 @@ internal unsafe partial class Module1
     {
       do
       {
-        prg(self, *(std.tu._Node**)((long)_Pnext + 8));
-        _Pnext = *(std.tu._Node**)_Pnext;
+        prg(self, (std.tu._Node*)*(int*)((long)_Pnext + 8));
+        _Pnext = (std.tu._Node*)*(int*)_Pnext;
         std.tq* pair = (std.tq*)((long)_Rootnode + 16);
         std.tn* value = (std.tn*)((long)pair + 8);
         txx((std.ef*)value);
@@ -176,7 +176,7 @@ internal unsafe partial class Module1
     {
       I1103** entry = puo(lines, index);
 
-      ptt(self, *entry, value);
+      ptt(self, (I1103*)*(int*)entry, value);
     }
     return;
   }
@@ -185,7 +185,7 @@ internal unsafe partial class Module1
     std.ep* lines = (std.ep*)((long)self + 184);
 
     // Out-of-range index gives null rather than failing.
-    return (uint)(*(int*)((long)lines + 16) - *(int*)((long)lines + 12) >> 2) <= index ? null : *puo(lines, index);
+    return (uint)(*(int*)((long)lines + 16) - *(int*)((long)lines + 12) >> 2) <= index ? null : (I1103*)*(int*)puo(lines, index);
   }
 
   internal static uint pty(I1102* self, I1103* line) {
@@ -246,7 +246,7 @@ internal unsafe partial class Module1
   }
 
   internal static I1068* pvi(I1046* self) {
-    return *(I1068**)((long)self + 284);
+    return (I1068*)*(int*)((long)self + 284);
   }
 
   internal static std.ef* pvl(I1092* self) {
@@ -452,7 +452,7 @@ internal unsafe partial class Module1
   }
 
   internal static std.uw._Node* pxi(std.ug.const_iterator* self) {
-    return *(std.uw._Node**)((long)self + 4);
+    return (std.uw._Node*)*(int*)((long)self + 4);
   }
 
   /// <summary>
@@ -464,7 +464,7 @@ internal unsafe partial class Module1
 
     if (start != 0U)
     {
-      boost.io.detail.vb* _Last = *(boost.io.detail.vb**)((long)self + 16);
+      boost.io.detail.vb* _Last = (boost.io.detail.vb*)*(int*)((long)self + 16);
       boost.io.detail.vb* _First = (boost.io.detail.vb*)start;
 
       if (_First != _Last)
@@ -561,8 +561,8 @@ internal unsafe partial class Module1
     {
       do
       {
-        pyg(self, *(std.uw._Node**)((long)_Pnext + 8));
-        _Pnext = *(std.uw._Node**)_Pnext;
+        pyg(self, (std.uw._Node*)*(int*)((long)_Pnext + 8));
+        _Pnext = (std.uw._Node*)*(int*)_Pnext;
         delete((void*)_Rootnode);
         _Rootnode = _Pnext;
       }

@@ -144,7 +144,7 @@ internal unsafe partial class Module1
     {
         if (*(int*)((byte*)__this + 232) != 0)
         {
-            HWND__* okButton = GetDlgItem(*(HWND__**)((byte*)__this + 16), 1);
+            HWND__* okButton = GetDlgItem((HWND__*)*(int*)((byte*)__this + 16), 1);
             if (okButton != null)
             {
                 // Enables OK only when ptp returns something other than uint.MaxValue for the
@@ -251,9 +251,9 @@ internal unsafe partial class Module1
     /// </summary>
     internal static ef** qhu(ef** _First, ef** _Last, ef** _Dest, wm* _Al)
     {
-        uint count = (uint)(_Last - _First);
+        uint count = (uint)(((nint)_Last - (nint)_First) >> 2);
         int byteCount = (int)count * 4;
-        ef** end = _Dest + count;
+        ef** end = (ef**)((nint)_Dest + byteCount);
         if (count > 0u)
             memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
         return end;
@@ -266,7 +266,7 @@ internal unsafe partial class Module1
 
     internal static int qiu(I1117* __this, bool param0)
     {
-        ShowTrialDisableMessageBox(*(HWND__**)((byte*)__this + 16));
+        ShowTrialDisableMessageBox((HWND__*)*(int*)((byte*)__this + 16));
         return 0;
     }
 
@@ -289,7 +289,7 @@ internal unsafe partial class Module1
         if (*(int*)((byte*)__this + 192) != 0 && (idx & 1u) != 0u)
         {
             uint commandId = (ushort)*(int*)((byte*)__this + 184);
-            HWND__* parent = GetParent(*(HWND__**)((byte*)__this + 16));
+            HWND__* parent = GetParent((HWND__*)*(int*)((byte*)__this + 16));
             SendMessageW(parent, 273u, commandId, 0);
         }
     }
@@ -300,26 +300,26 @@ internal unsafe partial class Module1
         ef* text2 = (ef*)((byte*)__this + 228);
         ef* text3 = (ef*)((byte*)__this + 256);
         ef* text4 = (ef*)((byte*)__this + 284);
-        // Each of the four strings is passed to qwj and then cleared. Empty strings are skipped,
+        // Each of the four strings is passed to IgnoreText and then cleared. Empty strings are skipped,
         // so calling this again does no repeated work.
         if (!tyb(text1))
         {
-            qwj(txt(text1));
+            IgnoreText(txt(text1));
             tzh(text1);
         }
         if (!tyb(text2))
         {
-            qwj(txt(text2));
+            IgnoreText(txt(text2));
             tzh(text2);
         }
         if (!tyb(text3))
         {
-            qwj(txt(text3));
+            IgnoreText(txt(text3));
             tzh(text3);
         }
         if (!tyb(text4))
         {
-            qwj(txt(text4));
+            IgnoreText(txt(text4));
             tzh(text4);
         }
     }
@@ -356,14 +356,14 @@ internal unsafe partial class Module1
     internal static void qki(I3950* __this)
     {
         // Puts back the window procedure that was saved earlier and zeroes the slot, so a second
-        // call cannot restore it twice. This happens before qwu tears down the rest.
+        // call cannot restore it twice. This happens before OnDestroy tears down the rest.
         uint oldProc = (uint)*(int*)((byte*)__this + 192);
         if (oldProc != 0u)
         {
-            SetWindowLongW(*(HWND__**)((byte*)__this + 16), GWLP_WNDPROC, (int)oldProc);
+            SetWindowLongW((HWND__*)*(int*)((byte*)__this + 16), GWLP_WNDPROC, (int)oldProc);
             *(int*)((byte*)__this + 192) = 0;
         }
-        qwu((I1131*)__this);
+        OnDestroy((I1131*)__this);
     }
 
     internal static int qkl(I3950* __this)
@@ -413,9 +413,9 @@ internal unsafe partial class Module1
 
     internal static I3950*** qlm(I3950*** _First, I3950*** _Last, I3950*** _Dest, wz* _Al)
     {
-        uint count = (uint)(_Last - _First);
+        uint count = (uint)(((nint)_Last - (nint)_First) >> 2);
         int byteCount = (int)count * 4;
-        I3950*** end = _Dest + count;
+        I3950*** end = (I3950***)((nint)_Dest + byteCount);
         if (count > 0u)
             memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
         return end;
@@ -423,9 +423,9 @@ internal unsafe partial class Module1
 
     internal static I3949*** qln(I3949*** _First, I3949*** _Last, I3949*** _Dest, xa* _Al)
     {
-        uint count = (uint)(_Last - _First);
+        uint count = (uint)(((nint)_Last - (nint)_First) >> 2);
         int byteCount = (int)count * 4;
-        I3949*** end = _Dest + count;
+        I3949*** end = (I3949***)((nint)_Dest + byteCount);
         if (count > 0u)
             memmove_s((void*)_Dest, (uint)byteCount, (void*)_First, (uint)byteCount);
         return end;
@@ -443,7 +443,7 @@ internal unsafe partial class Module1
 
     internal static int qmr(I1123* __this, int iMin, int iMax)
     {
-        HWND__* window = *(HWND__**)((byte*)__this + 16);
+        HWND__* window = (HWND__*)*(int*)((byte*)__this + 16);
         if (window == null)
             return 0;
         SendMessageW(window, 1135u, (uint)iMin, iMax);
@@ -452,7 +452,7 @@ internal unsafe partial class Module1
 
     internal static int qms(I1123* __this, int param0)
     {
-        HWND__* window = *(HWND__**)((byte*)__this + 16);
+        HWND__* window = (HWND__*)*(int*)((byte*)__this + 16);
         if (window == null)
             return 0;
         SendMessageW(window, 1137u, 0u, param0);
@@ -461,7 +461,7 @@ internal unsafe partial class Module1
 
     internal static int qmt(I1123* __this, HWND__* hWnd)
     {
-        HWND__* window = *(HWND__**)((byte*)__this + 16);
+        HWND__* window = (HWND__*)*(int*)((byte*)__this + 16);
         if (window == null)
             return 0;
         SendMessageW(window, 1129u, (uint)hWnd, 0);
@@ -488,19 +488,19 @@ internal unsafe partial class Module1
             if (!constructed)
                 delete((void*)memory);
         }
-        *(I1123**)((byte*)__this + 184) = control;
+        *(int*)((byte*)__this + 184) = (int)control;
         if (control == null)
             return 0;
-        return qmq(control, param0, *(HWND__**)((byte*)__this + 16), param2, param3) != 0 ? 1 : 0;
+        return qmq(control, param0, (HWND__*)*(int*)((byte*)__this + 16), param2, param3) != 0 ? 1 : 0;
     }
 
     internal static void qnb(I1124* __this)
     {
-        I1123* control = *(I1123**)((byte*)__this + 184);
+        I1123* control = (I1123*)*(int*)((byte*)__this + 184);
         if (control != null)
         {
-            qmt(control, *(HWND__**)((byte*)__this + 16));
-            qms(*(I1123**)((byte*)__this + 184), oot((I1075*)__this));
+            qmt(control, (HWND__*)*(int*)((byte*)__this + 16));
+            qms((I1123*)*(int*)((byte*)__this + 184), oot((I1075*)__this));
         }
     }
 
@@ -508,12 +508,12 @@ internal unsafe partial class Module1
     {
         if (__this == null)
             return null;
-        return *(HWND__**)((byte*)__this + 184);
+        return (HWND__*)*(int*)((byte*)__this + 184);
     }
 
     internal static void qno(I1125* __this, uint uType, int cx, int cy)
     {
-        HWND__* statusBar = *(HWND__**)((byte*)__this + 184);
+        HWND__* statusBar = (HWND__*)*(int*)((byte*)__this + 184);
         if (statusBar != null)
         {
             // Forwards WM_SIZE (5) with lParam packed as the high word cy and the low word cx. For
@@ -546,19 +546,19 @@ internal unsafe partial class Module1
             int buffer = (int)txt(text);
             // Message 1035 is sent with part index 0. The buffer pointer belongs to the stored
             // string, so it stays valid after this call returns.
-            SendMessageW(*(HWND__**)((byte*)__this + 184), 1035u, 0u, buffer);
+            SendMessageW((HWND__*)*(int*)((byte*)__this + 184), 1035u, 0u, buffer);
         }
     }
 
     internal static void qnq(I1125* __this, int n)
     {
-        HWND__* progressBar = *(HWND__**)((byte*)__this + 188);
+        HWND__* progressBar = (HWND__*)*(int*)((byte*)__this + 188);
         if (progressBar != null)
         {
             // UpdateWindow repaints the progress bar immediately, so the new position shows up
             // even during long work on this thread.
             SendMessageW(progressBar, PBM_SETPOS, (uint)n, 0);
-            UpdateWindow(*(HWND__**)((byte*)__this + 188));
+            UpdateWindow((HWND__*)*(int*)((byte*)__this + 188));
         }
     }
 
@@ -588,7 +588,7 @@ internal unsafe partial class Module1
 
     internal static char* qnu(boost.xl* __this)
     {
-        return *(char**)__this;
+        return (char*)*(int*)__this;
     }
 
     internal static void qny(I4573* __this)
@@ -611,7 +611,7 @@ internal unsafe partial class Module1
         // The cast to unsigned also rejects negative indices. Valid indices are 0 through 12,
         // matching 13 stored pointers; any other index gives null.
         if ((uint)i <= 12u)
-            return ((I1104**)((byte*)__this + 236))[(int)i];
+            return (I1104*)*(int*)((byte*)__this + 236 + 4 * (int)i);
         return null;
     }
 
@@ -673,7 +673,7 @@ internal unsafe partial class Module1
                 if (!constructed)
                     delete((void*)memory);
             }
-            *(ho**)((byte*)__this + 8) = text;
+            *(int*)((byte*)__this + 8) = (int)text;
             break;
         }
         case 4:
@@ -691,7 +691,7 @@ internal unsafe partial class Module1
                 if (!constructed)
                     delete((void*)memory);
             }
-            *(ye**)((byte*)__this + 8) = array;
+            *(int*)((byte*)__this + 8) = (int)array;
             break;
         }
         case 5:
@@ -709,7 +709,7 @@ internal unsafe partial class Module1
                 if (!constructed)
                     delete((void*)memory);
             }
-            *(yd**)((byte*)__this + 8) = obj;
+            *(int*)((byte*)__this + 8) = (int)obj;
             break;
         }
         }
@@ -743,7 +743,7 @@ internal unsafe partial class Module1
             bool constructed = false;
             try
             {
-                text = memory != null ? txn(memory, *(ho**)((byte*)x + 8)) : null;
+                text = memory != null ? txn(memory, (ho*)*(int*)((byte*)x + 8)) : null;
                 constructed = true;
             }
             finally
@@ -751,7 +751,7 @@ internal unsafe partial class Module1
                 if (!constructed)
                     delete((void*)memory);
             }
-            *(ho**)((byte*)__this + 8) = text;
+            *(int*)((byte*)__this + 8) = (int)text;
             break;
         }
         case 4:
@@ -761,7 +761,7 @@ internal unsafe partial class Module1
             bool constructed = false;
             try
             {
-                array = memory != null ? qrh(memory, *(ye**)((byte*)x + 8)) : null;
+                array = memory != null ? qrh(memory, (ye*)*(int*)((byte*)x + 8)) : null;
                 constructed = true;
             }
             finally
@@ -769,7 +769,7 @@ internal unsafe partial class Module1
                 if (!constructed)
                     delete((void*)memory);
             }
-            *(ye**)((byte*)__this + 8) = array;
+            *(int*)((byte*)__this + 8) = (int)array;
             break;
         }
         case 5:
@@ -781,7 +781,7 @@ internal unsafe partial class Module1
             {
                 if (memory != null)
                 {
-                    yd* source = *(yd**)((byte*)x + 8);
+                    yd* source = (yd*)*(int*)((byte*)x + 8);
                     qrj((xz*)memory, (xz*)source);
                     obj = memory;
                 }
@@ -794,7 +794,7 @@ internal unsafe partial class Module1
                 if (!constructed)
                     delete((void*)memory);
             }
-            *(yd**)((byte*)__this + 8) = obj;
+            *(int*)((byte*)__this + 8) = (int)obj;
             break;
         }
         }
@@ -832,7 +832,7 @@ internal unsafe partial class Module1
         // Paints control 6112 red on the dialog background once the text in control 6118 is longer
         // than 116 characters. The brush comes from GetSysColorBrush, so it is a system brush and
         // must not be deleted.
-        if (uMsg == WM_CTLCOLORSTATIC && 6112 == GetDlgCtrlID((HWND__*)lParam) && GetWindowTextLengthW(GetDlgItem(*(HWND__**)((byte*)__this + 16), 6118)) > 116)
+        if (uMsg == WM_CTLCOLORSTATIC && 6112 == GetDlgCtrlID((HWND__*)lParam) && GetWindowTextLengthW(GetDlgItem((HWND__*)*(int*)((byte*)__this + 16), 6118)) > 116)
         {
             // COLORREF 255 is pure red. TRANSPARENT keeps the static control's background behind
             // the text.
@@ -896,7 +896,7 @@ internal unsafe partial class Module1
 
     internal static void qrf(ATL.et* __this)
     {
-        char* buffer = *(char**)__this;
+        char* buffer = (char*)*(int*)__this;
         // Only heap buffers are freed. The inline storage belongs to the object itself.
         if (buffer != (char*)((byte*)__this + 4))
             free((void*)buffer);
@@ -904,7 +904,7 @@ internal unsafe partial class Module1
 
     internal static char* qrg(ATL.et* __this)
     {
-        return *(char**)__this;
+        return (char*)*(int*)__this;
     }
 
     internal static xz.iterator* qrk(xz* __this, xz.iterator* _Right)
@@ -923,14 +923,14 @@ internal unsafe partial class Module1
 
     internal static void qrn(ATL.yi* __this)
     {
-        sbyte* buffer = *(sbyte**)__this;
+        sbyte* buffer = (sbyte*)*(int*)__this;
         if (buffer != (sbyte*)((byte*)__this + 4))
             free((void*)buffer);
     }
 
     internal static sbyte* qro(ATL.yi* __this)
     {
-        return *(sbyte**)__this;
+        return (sbyte*)*(int*)__this;
     }
 
     internal static void qrp(yk* __this)
@@ -952,45 +952,45 @@ internal unsafe partial class Module1
             // The length includes the terminating null, so the converted output is null-terminated
             // as well.
             int length = lstrlenA(psz) + 1;
-            qth((char**)__this, length, (char*)((byte*)__this + 4), 128);
-            if (0 == MultiByteToWideChar(nCodePage, 0u, psz, length, *(char**)__this, length))
+            ConvAllocMemoryW((char**)__this, length, (char*)((byte*)__this + 4), 128);
+            if (0 == MultiByteToWideChar(nCodePage, 0u, psz, length, (char*)*(int*)__this, length))
             {
                 // Error 122 (insufficient buffer) is the only failure that gets a retry. The retry
                 // asks for the exact size, grows the buffer, and converts again; any other failure
-                // goes to qun.
+                // goes to ThrowLastWin32.
                 if (122u == GetLastError())
                 {
                     int cch = MultiByteToWideChar(nCodePage, 0u, psz, length, null, 0);
-                    qth((char**)__this, cch, (char*)((byte*)__this + 4), 128);
-                    if (0 != MultiByteToWideChar(nCodePage, 0u, psz, length, *(char**)__this, cch))
+                    ConvAllocMemoryW((char**)__this, cch, (char*)((byte*)__this + 4), 128);
+                    if (0 != MultiByteToWideChar(nCodePage, 0u, psz, length, (char*)*(int*)__this, cch))
                         return;
                 }
-                qun();
+                ThrowLastWin32();
             }
         }
     }
 
     internal static xy* qrs(ye* __this, xy* _Right)
     {
-        picojson.value* first = *(picojson.value**)((byte*)__this + 12);
+        picojson.value* first = (picojson.value*)*(int*)((byte*)__this + 12);
         *(int*)_Right = 0;
         // The range is rejected when first lies past last, which means the vector's pointers are
         // corrupt.
-        if (first > *(picojson.value**)((byte*)__this + 16))
+        if (first > (picojson.value*)*(int*)((byte*)__this + 16))
             _invalid_parameter_noinfo();
         *(int*)_Right = *(int*)__this;
-        *(picojson.value**)((byte*)_Right + 4) = first;
+        *(int*)((byte*)_Right + 4) = (int)first;
         return _Right;
     }
 
     internal static xy* qrt(ye* __this, xy* _Right)
     {
-        picojson.value* last = *(picojson.value**)((byte*)__this + 16);
+        picojson.value* last = (picojson.value*)*(int*)((byte*)__this + 16);
         *(int*)_Right = 0;
-        if (*(picojson.value**)((byte*)__this + 12) > last)
+        if ((picojson.value*)*(int*)((byte*)__this + 12) > last)
             _invalid_parameter_noinfo();
         *(int*)_Right = *(int*)__this;
-        *(picojson.value**)((byte*)_Right + 4) = last;
+        *(int*)((byte*)_Right + 4) = (int)last;
         return _Right;
     }
 
@@ -1006,9 +1006,9 @@ internal unsafe partial class Module1
         if (268435455u < _Capacity)
             qse();
         picojson.value* buffer = qsg((yj*)((byte*)__this + 8), _Capacity);
-        *(picojson.value**)((byte*)__this + 12) = buffer;
-        *(picojson.value**)((byte*)__this + 16) = buffer;
-        *(picojson.value**)((byte*)__this + 20) = (picojson.value*)((byte*)buffer + (int)_Capacity * 16);
+        *(int*)((byte*)__this + 12) = (int)buffer;
+        *(int*)((byte*)__this + 16) = (int)buffer;
+        *(int*)((byte*)__this + 20) = (int)((byte*)buffer + (int)_Capacity * 16);
         return true;
     }
 
@@ -1016,10 +1016,10 @@ internal unsafe partial class Module1
     {
         // Every element is destroyed before the storage is freed. All three pointers are then
         // zeroed, so a later call finds an empty vector.
-        picojson.value* first = *(picojson.value**)((byte*)__this + 12);
+        picojson.value* first = (picojson.value*)*(int*)((byte*)__this + 12);
         if (first != null)
         {
-            picojson.value* last = *(picojson.value**)((byte*)__this + 16);
+            picojson.value* last = (picojson.value*)*(int*)((byte*)__this + 16);
             for (picojson.value* item = first; item != last; item = (picojson.value*)((byte*)item + 16))
                 qqe(item);
             delete((void*)*(int*)((byte*)__this + 12));
@@ -1049,7 +1049,7 @@ internal unsafe partial class Module1
 
     internal static ym._Node* qsb(xz.const_iterator* __this)
     {
-        return *(ym._Node**)((byte*)__this + 4);
+        return (ym._Node*)*(int*)((byte*)__this + 4);
     }
 
     internal static void qsc(ATL.yi* __this, char* psz, uint nConvertCodePage)
@@ -1062,17 +1062,17 @@ internal unsafe partial class Module1
             // A budget of four bytes per UTF-16 unit is reserved up front. Because of that, the
             // size query and retry below are seldom needed.
             int nLength = length << 2;
-            qti((sbyte**)__this, nLength, (sbyte*)((byte*)__this + 4), 128);
-            if (0 == WideCharToMultiByte(nConvertCodePage, 0u, psz, length, *(sbyte**)__this, nLength, null, null))
+            ConvAllocMemoryA((sbyte**)__this, nLength, (sbyte*)((byte*)__this + 4), 128);
+            if (0 == WideCharToMultiByte(nConvertCodePage, 0u, psz, length, (sbyte*)*(int*)__this, nLength, null, null))
             {
                 if (122u == GetLastError())
                 {
                     nLength = WideCharToMultiByte(nConvertCodePage, 0u, psz, length, null, 0, null, null);
-                    qti((sbyte**)__this, nLength, (sbyte*)((byte*)__this + 4), 128);
-                    if (0 != WideCharToMultiByte(nConvertCodePage, 0u, psz, length, *(sbyte**)__this, nLength, null, null))
+                    ConvAllocMemoryA((sbyte**)__this, nLength, (sbyte*)((byte*)__this + 4), 128);
+                    if (0 != WideCharToMultiByte(nConvertCodePage, 0u, psz, length, (sbyte*)*(int*)__this, nLength, null, null))
                         return;
                 }
-                qun();
+                ThrowLastWin32();
             }
         }
     }

@@ -7,12 +7,12 @@ internal partial class Module1
 
     internal static unsafe std.ym._Node** XzRightmost(std.xz* a)
     {
-        return *(int*)((nint)a + 24) + 8;
+        return (std.ym._Node**)(*(int*)((nint)a + 24) + 8);
     }
 
     internal static unsafe std.ym._Node** XzRoot(std.xz* a)
     {
-        return *(int*)((nint)a + 24) + 4;
+        return (std.ym._Node**)(*(int*)((nint)a + 24) + 4);
     }
 
     internal static unsafe std.ho* YhKey(std.yh* _Val)
@@ -27,7 +27,7 @@ internal partial class Module1
 
     internal static unsafe sbyte* YmNodeIsNil(std.ym._Node* _Pnode)
     {
-        return (sbyte*)((nint)_Pnode + 64);
+        return (sbyte*)((nint)_Pnode + 65);
     }
 
     internal static unsafe std.xz.const_iterator* XzIteratorIncrement(std.xz.const_iterator* a)
@@ -74,25 +74,25 @@ internal partial class Module1
                     nep(-2147024882);
                 }
 
-                *ppBuff = buffer;
+                *(int*)ppBuff = (int)buffer;
             }
             else
             {
                 free(a);
-                *ppBuff = pszFixedBuffer;
+                *(int*)ppBuff = (int)pszFixedBuffer;
             }
         }
         else if (nLength > nFixedBufferLength)
         {
-            *ppBuff = (char*)calloc((uint)nLength, 2u);
+            *(int*)ppBuff = (int)calloc((uint)nLength, 2u);
         }
         else
         {
-            *ppBuff = pszFixedBuffer;
+            *(int*)ppBuff = (int)pszFixedBuffer;
         }
 
         // This catches a failed calloc from the fixed-buffer branch.
-        if (*ppBuff == null)
+        if (*(int*)ppBuff == 0)
         {
             nep(-2147024882);
         }
@@ -131,24 +131,24 @@ internal partial class Module1
                     nep(-2147024882);
                 }
 
-                *ppBuff = buffer;
+                *(int*)ppBuff = (int)buffer;
             }
             else
             {
                 free(a);
-                *ppBuff = pszFixedBuffer;
+                *(int*)ppBuff = (int)pszFixedBuffer;
             }
         }
         else if (nLength > nFixedBufferLength)
         {
-            *ppBuff = (sbyte*)calloc((uint)nLength, 1u);
+            *(int*)ppBuff = (int)calloc((uint)nLength, 1u);
         }
         else
         {
-            *ppBuff = pszFixedBuffer;
+            *(int*)ppBuff = (int)pszFixedBuffer;
         }
 
-        if (*ppBuff == null)
+        if (*(int*)ppBuff == 0)
         {
             nep(-2147024882);
         }
@@ -546,7 +546,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void OnDestroy(I1131* a)
     {
-        HFONT__* ptr = SendMessageW(*(int*)((nint)a + 16), 49u, 0u, 0);
+        HFONT__* ptr = (HFONT__*)SendMessageW(*(int*)((nint)a + 16), 49u, 0u, 0);
         if (ptr != null)
         {
             SendMessageW(*(int*)((nint)a + 16), 48u, 0u, 1);
@@ -778,22 +778,22 @@ internal partial class Module1
 
     internal static unsafe void DeleteZj(std.zj* a)
     {
-        delete(*(int*)a);
+        delete((void*)*(int*)a);
     }
 
     internal static unsafe void DeleteZk(std.zk* a)
     {
-        delete(*(int*)a);
+        delete((void*)*(int*)a);
     }
 
     internal static unsafe void DeleteZl(std.zl* a)
     {
-        delete(*(int*)a);
+        delete((void*)*(int*)a);
     }
 
     internal static unsafe void DeleteZm(std.zm* a)
     {
-        delete(*(int*)a);
+        delete((void*)*(int*)a);
     }
 
     internal static unsafe void ZrDeallocate(std.zr* a, std.zn._Node* _Ptr, uint __unnamed001)
@@ -813,7 +813,7 @@ internal partial class Module1
 
     internal static unsafe std.zp._Node* YyIteratorNode(std.yy.const_iterator* a)
     {
-        return *(int*)((nint)a + 4);
+        return (std.zp._Node*)*(int*)((nint)a + 4);
     }
 
     internal static unsafe std.ef* ZqNodeKey(std.zq._Node* _Pnode)
@@ -847,7 +847,7 @@ internal partial class Module1
 
     internal static unsafe std.zq._Node* YzIteratorNode(std.yz.const_iterator* a)
     {
-        return *(int*)((nint)a + 4);
+        return (std.zq._Node*)*(int*)((nint)a + 4);
     }
 
     /// <summary>
@@ -889,7 +889,7 @@ internal partial class Module1
 
     internal static unsafe std.zp._Node** YyRightmost(std.yy* a)
     {
-        return *(int*)((nint)a + 24) + 8;
+        return (std.zp._Node**)(*(int*)((nint)a + 24) + 8);
     }
 
     internal static unsafe std.ef* ZgKey(std.zg* _Val)
@@ -936,7 +936,7 @@ internal partial class Module1
 
     internal static unsafe std.zq._Node** YzRightmost(std.yz* a)
     {
-        return *(int*)((nint)a + 24) + 8;
+        return (std.zq._Node**)(*(int*)((nint)a + 24) + 8);
     }
 
     internal static unsafe std.ef* ZiKey(std.zi* _Val)
@@ -968,7 +968,7 @@ internal partial class Module1
 
     internal static unsafe std.zp._Node** YyRoot(std.yy* a)
     {
-        return *(int*)((nint)a + 24) + 4;
+        return (std.zp._Node**)(*(int*)((nint)a + 24) + 4);
     }
 
     internal static unsafe sbyte* ZqNodeColor(std.zq._Node* _Pnode)
@@ -978,7 +978,7 @@ internal partial class Module1
 
     internal static unsafe std.zq._Node** YzRoot(std.yz* a)
     {
-        return *(int*)((nint)a + 24) + 4;
+        return (std.zq._Node**)(*(int*)((nint)a + 24) + 4);
     }
 
     internal static unsafe void ZwDestroy(std.zw* a, std.zq._Node* _Ptr)
@@ -1078,7 +1078,7 @@ internal partial class Module1
     internal static unsafe void RequestCommand(I1052* a, I1031 point)
     {
         // Posts the command only when the object at offset 184 exists and accepts it.
-        I1126* ptr = *(int*)((nint)I1892() + 184);
+        I1126* ptr = (I1126*)*(int*)((nint)I1892() + 184);
         if (ptr != null && qos(ptr, (I3377)2u) != 0)
         {
             SendMessageW(*(int*)((nint)I1892() + 16), 273u, 33006u, 0);
@@ -1093,7 +1093,7 @@ internal partial class Module1
     internal static unsafe eo* CreateBitmapHandle(eo* a)
     {
         System.IntPtr num = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
-        *(int*)a = num.ToPointer();
+        *(int*)a = (int)num;
         return a;
     }
 

@@ -141,7 +141,7 @@ unsafe partial class Module1
             uint listener = ((uint)(*((int*)(((nint)self + 8)))));
             if (listener != 0u)
             {
-                pui(listener, self);
+                pui((I1102*)(listener), self);
             }
         }
     }
@@ -158,9 +158,9 @@ unsafe partial class Module1
         {
             return 0;
         }
-        SendDlgItemMessageW(*((HWND__**)(((nint)self + 16))), 5951, 368u, LoadIconW((HINSTANCE__*)(0), (char*)(32516)), 0);
-        SendDlgItemMessageW(*((HWND__**)(((nint)self + 16))), 5981, 197u, 259u, (int)(0));
-        SetDlgItemTextW(*((HWND__**)(((nint)self + 16))), 5981, (char*)(txt((std.ef*)(((nint)self + 232)))));
+        SendDlgItemMessageW(((HWND__*)(*((int*)(((nint)self + 16))))), 5951, 368u, LoadIconW((HINSTANCE__*)(0), (char*)(32516)), 0);
+        SendDlgItemMessageW(((HWND__*)(*((int*)(((nint)self + 16))))), 5981, 197u, 259u, (int)(0));
+        SetDlgItemTextW(((HWND__*)(*((int*)(((nint)self + 16))))), 5981, (char*)(txt((std.ef*)(((nint)self + 232)))));
         return 1;
     }
     /// <summary>
@@ -182,11 +182,11 @@ unsafe partial class Module1
         if (wmId == 5981 && notifyCode == 768)
         {
             int enable = 0;
-            if (GetWindowTextLengthW((HWND__*)(GetDlgItem(*((HWND__**)(((nint)self + 16))), 5981))) != 0)
+            if (GetWindowTextLengthW((HWND__*)(GetDlgItem(((HWND__*)(*((int*)(((nint)self + 16))))), 5981))) != 0)
             {
                 enable = 1;
             }
-            EnableWindow((HWND__*)(GetDlgItem(*((HWND__**)(((nint)self + 16))), 1)), (int)(enable));
+            EnableWindow((HWND__*)(GetDlgItem(((HWND__*)(*((int*)(((nint)self + 16))))), 1)), (int)(enable));
             return 1;
         }
         return (int)(omx((I1073*)(self), (int)(wmId), (int)(notifyCode), (int)(lParam)));
@@ -396,7 +396,7 @@ unsafe partial class Module1
                 I1106* mainWindow;
                 if ((mainWindow = I1892()) != (I1106*)(0))
                 {
-                    jgi = *((HWND__**)(((nint)mainWindow + 204)));
+                    jgi = (HWND__*)(*((int*)(((nint)mainWindow + 204))));
                 }
             }
         }
@@ -418,7 +418,7 @@ unsafe partial class Module1
     /// </summary>
     internal static unsafe void rnx(I3738* self, HWND__* hWnd)
     {
-        *((HWND__**)(((nint)self + 4))) = (HWND__*)(hWnd);
+        *((int*)(((nint)self + 4))) = (int)(hWnd);
         SetWindowLongW((HWND__*)(jgl), (int)(-8), (HWND__*)(hWnd));
         *((sbyte*)(((nint)self + 1))) = (sbyte)(1);
         EnableWindow((HWND__*)(*((int*)(((nint)self + 4)))), (int)(0));
@@ -1011,13 +1011,6 @@ unsafe partial class Module1
     internal static unsafe int ruq(I1105* self)
     {
         return 1;
-    }
-    /// <summary>
-    /// Colour bytes are read as red, green and blue at offsets 0 to 2, with alpha at 3.
-    /// </summary>
-    internal static unsafe System.Windows.Media.Brush ruv(I1088* self, I1010* color)
-    {
-        return (System.Windows.Media.Brush)(new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)(System.Windows.Media.Color.FromArgb((byte)(*((byte*)(((nint)color + 3)))), (byte)(*((byte*)(color))), (byte)(*((byte*)(((nint)color + 1)))), (byte)(*((byte*)(((nint)color + 2))))))));
     }
     internal static unsafe uint rvb(I4482* self)
     {

@@ -102,34 +102,34 @@ internal partial class Module1
 
     internal static unsafe I4482* ryb(boost.el* holder)
     {
-        return *(I4482**)holder;
+        return (I4482*)*(int*)holder;
     }
 
     internal static unsafe boost.acd* rye(boost.acd* array, int* p)
     {
-        *(int**)array = p;
+        *(int*)array = (int)p;
         return array;
     }
 
     internal static unsafe void ryf(boost.acd* array)
     {
-        txv(*(int**)array);
+        txv((int*)*(int*)array);
     }
 
     internal static unsafe int* ryg(boost.acd* array, int i)
     {
         // No bounds check is made, so i must be within the block set by rye.
-        return *(int**)array + i;
+        return (int*)*(int*)array + i;
     }
 
     internal static unsafe void ryl(std.acf* owner)
     {
-        delete(*(void**)owner);
+        delete((void*)*(int*)owner);
     }
 
     internal static unsafe void rym(std.acg* owner)
     {
-        delete(*(void**)owner);
+        delete((void*)*(int*)owner);
     }
 
     internal static unsafe uint* ryq(std.ach._Node* _Pnode)
@@ -171,7 +171,7 @@ internal partial class Module1
 
     internal static unsafe std.aci._Node** ryz(std.abl* tree)
     {
-        return (std.aci._Node**)(*(byte**)((byte*)tree + 24) + 4);
+        return (std.aci._Node**)((byte*)*(int*)((byte*)tree + 24) + 4);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -200,7 +200,7 @@ internal partial class Module1
 
     internal static unsafe std.ach._Node* rzd(std.abk.const_iterator* iterator)
     {
-        return *(std.ach._Node**)((byte*)iterator + 4);
+        return (std.ach._Node*)*(int*)((byte*)iterator + 4);
     }
 
     internal static unsafe sbyte* rzh(std.ach._Node* _Pnode)
@@ -225,7 +225,7 @@ internal partial class Module1
 
     internal static unsafe std.ach._Node** rzo(std.abk* tree)
     {
-        return (std.ach._Node**)(*(byte**)((byte*)tree + 24) + 8);
+        return (std.ach._Node**)((byte*)*(int*)((byte*)tree + 24) + 8);
     }
 
     internal static unsafe uint* rzp(std.acj* _Val)
@@ -272,7 +272,7 @@ internal partial class Module1
 
     internal static unsafe std.ach._Node** sae(std.abk* tree)
     {
-        return (std.ach._Node**)(*(byte**)((byte*)tree + 24) + 4);
+        return (std.ach._Node**)((byte*)*(int*)((byte*)tree + 24) + 4);
     }
 
     /// <summary>
@@ -285,8 +285,8 @@ internal partial class Module1
         std.ach._Node* node = _Rootnode;
         while (*(sbyte*)((byte*)node + 21) == 0)
         {
-            sam(tree, *(std.ach._Node**)((byte*)node + 8));
-            std.ach._Node* next = *(std.ach._Node**)node;
+            sam(tree, (std.ach._Node*)*(int*)((byte*)node + 8));
+            std.ach._Node* next = (std.ach._Node*)*(int*)node;
             delete((void*)node);
             node = next;
         }
@@ -300,8 +300,8 @@ internal partial class Module1
         std.aci._Node* node = _Rootnode;
         while (*(sbyte*)((byte*)node + 17) == 0)
         {
-            sap(tree, *(std.aci._Node**)((byte*)node + 8));
-            std.aci._Node* next = *(std.aci._Node**)node;
+            sap(tree, (std.aci._Node*)*(int*)((byte*)node + 8));
+            std.aci._Node* next = (std.aci._Node*)*(int*)node;
             delete((void*)node);
             node = next;
         }
@@ -324,7 +324,7 @@ internal partial class Module1
 
     internal static unsafe eo* say(boost.tuples.abo* tuple)
     {
-        return *(eo**)tuple;
+        return (eo*)*(int*)tuple;
     }
 
     internal static unsafe bool* saz(boost.tuples.abt* tuple)
@@ -344,12 +344,12 @@ internal partial class Module1
 
     internal static unsafe eo* sbc(boost.tuples.abw* tuple)
     {
-        return *(eo**)tuple;
+        return (eo*)*(int*)tuple;
     }
 
     internal static unsafe eo* sbd(boost.tuples.abz* tuple)
     {
-        return *(eo**)tuple;
+        return (eo*)*(int*)tuple;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -387,7 +387,7 @@ internal partial class Module1
     internal static unsafe void sbw(boost.detail.gf* counted)
     {
         // A null pointer is skipped. Otherwise myw runs before the storage is freed.
-        I4482* value = *(I4482**)((byte*)counted + 12);
+        I4482* value = (I4482*)*(int*)((byte*)counted + 12);
         if (value != null)
         {
             myw((std.ek*)value);
@@ -501,8 +501,8 @@ internal partial class Module1
         {
             byte* left = (byte*)self;
             byte* right = (byte*)_Right;
-            I1005* sourceFirst = *(I1005**)(right + 12);
-            I1005* sourceLast = *(I1005**)(right + 16);
+            I1005* sourceFirst = (I1005*)*(int*)(right + 12);
+            I1005* sourceLast = (I1005*)*(int*)(right + 16);
             int newSize = (int)(((byte*)sourceLast - (byte*)sourceFirst) / 140);
             if (newSize == 0)
             {
@@ -510,14 +510,14 @@ internal partial class Module1
             }
             else
             {
-                I1005* first = *(I1005**)(left + 12);
-                int oldSize = (int)(((byte*)*(I1005**)(left + 16) - (byte*)first) / 140);
+                I1005* first = (I1005*)*(int*)(left + 12);
+                int oldSize = (int)(((byte*)*(int*)(left + 16) - (byte*)first) / 140);
                 // When the new size fits in the current size, the existing elements are assigned
                 // over and the end is pulled back. No storage is released in this case.
                 if ((uint)newSize <= (uint)oldSize)
                 {
                     nrn(sourceFirst, sourceLast, first);
-                    *(I1005**)(left + 16) = (I1005*)((byte*)first + newSize * 140);
+                    *(int*)(left + 16) = (int)((byte*)first + newSize * 140);
                 }
                 else
                 {
@@ -528,7 +528,7 @@ internal partial class Module1
                     }
                     else
                     {
-                        capacity = (int)(((byte*)*(I1005**)(left + 20) - (byte*)first) / 140);
+                        capacity = (int)(((byte*)*(int*)(left + 20) - (byte*)first) / 140);
                     }
                     // When it fits the capacity, the first oldSize elements are assigned over
                     // existing slots. The rest are built after the old end.
@@ -536,7 +536,7 @@ internal partial class Module1
                     {
                         I1005* sourceMiddle = (I1005*)((byte*)sourceFirst + oldSize * 140);
                         nrn(sourceFirst, sourceMiddle, first);
-                        *(I1005**)(left + 16) = sed(self, sourceMiddle, sourceLast, *(I1005**)(left + 16));
+                        *(int*)(left + 16) = (int)sed(self, sourceMiddle, sourceLast, (I1005*)*(int*)(left + 16));
                     }
                     else
                     {
@@ -548,7 +548,7 @@ internal partial class Module1
                         }
                         if (nqj(self, (uint)newSize))
                         {
-                            *(I1005**)(left + 16) = sed(self, sourceFirst, sourceLast, *(I1005**)(left + 12));
+                            *(int*)(left + 16) = (int)sed(self, sourceFirst, sourceLast, (I1005*)*(int*)(left + 12));
                         }
                     }
                 }
@@ -559,7 +559,7 @@ internal partial class Module1
 
     internal static unsafe void sdu(std.ada* owner)
     {
-        delete(*(void**)owner);
+        delete((void*)*(int*)owner);
     }
 
     internal static unsafe void sea(std.acz* allocator, I1003* _Ptr, uint count)
@@ -757,7 +757,7 @@ internal partial class Module1
         {
             for (int i = 0; i < *(int*)((byte*)self + 744); i++)
             {
-                I1003* item = (I1003*)(*(byte**)((byte*)self + 740) + i * 148);
+                I1003* item = (I1003*)((byte*)*(int*)((byte*)self + 740) + i * 148);
                 if (tye(name, item) == 0)
                 {
                     return item;
@@ -772,14 +772,14 @@ internal partial class Module1
         // An out-of-range index, including a negative one, yields null rather than a pointer.
         if (index >= 0 && index < *(int*)((byte*)self + 744))
         {
-            return (I1003*)(*(byte**)((byte*)self + 740) + index * 148);
+            return (I1003*)((byte*)*(int*)((byte*)self + 740) + index * 148);
         }
         return null;
     }
 
     internal static unsafe I3301* sgl(I1051* self)
     {
-        return *(I3301**)((byte*)self + 748);
+        return (I3301*)*(int*)((byte*)self + 748);
     }
 
     /// <summary>

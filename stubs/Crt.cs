@@ -2,6 +2,8 @@
 // the invalid-parameter handler and the exit table.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Runtime.InteropServices;
 
 internal struct localeinfo_struct { }
@@ -110,6 +112,154 @@ internal unsafe partial class Module1 {
             free(pointer);
         }
         return p;
+    }
+
+    /// <summary>
+    /// The _s routines answer a bad argument the way the C runtime does once its handler returns:
+    /// EINVAL (22) or ERANGE (34); the string ones also leave dst[0] = 0.
+    /// </summary>
+    internal static int memmove_s(void* dst, uint dstSize, void* src, uint count) {
+        if (count == 0) {
+            return 0;
+        }
+        if (dst == null || src == null) {
+            return 22;
+        }
+        if (dstSize < count) {
+            return 34;
+        }
+        // Copied through a managed buffer: Mono's Buffer.MemoryCopy does not handle overlap.
+        byte[] bytes = new byte[count];
+        Marshal.Copy((IntPtr)src, bytes, 0, (int)count);
+        Marshal.Copy(bytes, 0, (IntPtr)dst, (int)count);
+        return 0;
+    }
+
+    internal static int wcscpy_s(char* dst, uint dstSize, char* src) {
+        if (dst == null || dstSize == 0) {
+            return 22;
+        }
+        if (src == null) {
+            *dst = '\0';
+            return 22;
+        }
+        for (uint i = 0; i < dstSize; i++) {
+            if ((dst[i] = src[i]) == '\0') {
+                return 0;
+            }
+        }
+        *dst = '\0';
+        return 34;
+    }
+
+    internal static int wcscat_s(char* dst, uint dstSize, char* src) {
+        if (dst == null || dstSize == 0) {
+            return 22;
+        }
+        uint end = 0;
+        while (end < dstSize && dst[end] != '\0') {
+            end++;
+        }
+        if (src == null || end == dstSize) {
+            *dst = '\0';
+            return 22;
+        }
+        for (char* from = src; end < dstSize; end++, from++) {
+            if ((dst[end] = *from) == '\0') {
+                return 0;
+            }
+        }
+        *dst = '\0';
+        return 34;
+    }
+
+    /// <summary>Leading white space, a sign, then decimal digits; an overflow gives int.MaxValue or int.MinValue.</summary>
+    internal static int _wtoi(char* text) {
+        if (text == null) {
+            return 0;
+        }
+        while (char.IsWhiteSpace(*text)) {
+            text++;
+        }
+        bool negative = *text == '-';
+        if (*text == '-' || *text == '+') {
+            text++;
+        }
+        long value = 0;
+        for (int digit; (digit = CharUnicodeInfo.GetDecimalDigitValue(*text)) >= 0; text++) {
+            value = Math.Min(value * 10 + digit, 1L << 31);
+        }
+        return (int)(negative ? Math.Max(-value, int.MinValue) : Math.Min(value, int.MaxValue));
+    }
+
+    /// <summary>
+    /// Opens a file for a caller (test, example). The handle serves both as a FILE* (fread, fseek,
+    /// ftell, fclose) and as a file HANDLE (GetFileSize, SetFilePointer, CloseHandle).
+    /// </summary>
+    internal static int OpenFileHandle(string path, FileMode mode) {
+        FileAccess access = mode == FileMode.Open ? FileAccess.Read : mode == FileMode.Append ? FileAccess.Write : FileAccess.ReadWrite;
+        return NewHandle(new FileStream(path, mode, access, FileShare.Read));
+    }
+
+    /// <summary>A FILE* that names no open stream would crash the C runtime; here it throws.</summary>
+    static FileStream OpenStream(uint stream) {
+        FileStream file = HandleTarget<FileStream>((int)stream);
+        if (file == null) {
+            _invalid_parameter_noinfo();
+        }
+        return file;
+    }
+
+    internal static int fclose(uint stream) {
+        OpenStream(stream).Dispose();
+        ReleaseHandle((int)stream);
+        return 0;
+    }
+
+    /// <summary>Returns the number of whole items read.</summary>
+    internal static uint fread(void* buffer, uint size, uint count, uint stream) {
+        FileStream file = OpenStream(stream);
+        ulong total = (ulong)size * count, done = 0;
+        if (total == 0) {
+            return 0;
+        }
+        byte[] chunk = new byte[Math.Min(total, 65536)];
+        try {
+            for (int read; done < total && (read = file.Read(chunk, 0, (int)Math.Min(total - done, (ulong)chunk.Length))) > 0; done += (ulong)read) {
+                Marshal.Copy(chunk, 0, (IntPtr)((byte*)buffer + done), read);
+            }
+        } catch (Exception e) when (e is IOException || e is NotSupportedException) {
+        }
+        return (uint)(done / size);
+    }
+
+    /// <summary>origin 0, 1, 2 = SEEK_SET, SEEK_CUR, SEEK_END; returns 0, or -1 on failure.</summary>
+    internal static int fseek(uint stream, int offset, int origin) {
+        FileStream file = OpenStream(stream);
+        if (origin < 0 || origin > 2) {
+            return -1;
+        }
+        try {
+            file.Seek(offset, (SeekOrigin)origin);
+            return 0;
+        } catch (Exception e) when (e is IOException || e is NotSupportedException) {
+            return -1;
+        }
+    }
+
+    internal static int ftell(uint stream) {
+        long position = OpenStream(stream).Position;
+        return position > int.MaxValue ? -1 : (int)position;
+    }
+
+    /// <summary>The routines registered for the program's termination, in order of registration.</summary>
+    internal static readonly List<IntPtr> exitRoutines = new List<IntPtr>();
+
+    internal static int _atexit_m(delegate*<void> routine) {
+        lock (exitRoutines) {
+            exitRoutines.Add((IntPtr)(void*)routine);
+        }
+        return 0;
     }
 
     /// <summary>The C runtime would end the process; here the failure throws.</summary>
