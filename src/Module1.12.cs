@@ -592,17 +592,20 @@ internal unsafe partial class Module1 {
             }
             delete((void*)head);
         }
+        delete((void*)*(int*)payload);
         delete((void*)payload);
     }
 
+    /// <summary>The container word at 0 points at a 4-byte proxy block holding the container's address.</summary>
     internal static ye* qrh(ye* array) {
-        *(int*)array = 0;
+        *(int*)array = (int)@new(4);
+        *(int*)*(int*)array = (int)array;
         qru(array, 0);
         return array;
     }
 
     internal static ye* qrh(ye* array, ye* source) {
-        *(int*)array = 0;
+        qrh(array);
         int first = *(int*)((nint)source + 12);
         int last = *(int*)((nint)source + 16);
         if (qru(array, (uint)((last - first) / 16))) {
@@ -621,7 +624,7 @@ internal unsafe partial class Module1 {
 
     /// <summary>
     /// An empty map&lt;string, value&gt;: head node at 24 with its links pointing to itself, black
-    /// (colour byte 64 = 1) and nil (byte 65 = 1); size 0 at 28.
+    /// (colour byte 64 = 1) and nil (byte 65 = 1); size 0 at 28; a proxy block at 0 as qrh makes.
     /// </summary>
     internal static yd* qri(yd* map) {
         int head = (int)@new(72);
@@ -630,7 +633,8 @@ internal unsafe partial class Module1 {
         *(int*)((nint)head + 8) = head;
         *(byte*)((nint)head + 64) = 1;
         *(byte*)((nint)head + 65) = 1;
-        *(int*)map = 0;
+        *(int*)map = (int)@new(4);
+        *(int*)*(int*)map = (int)map;
         *(int*)((nint)map + 24) = head;
         *(int*)((nint)map + 28) = 0;
         return map;

@@ -759,19 +759,8 @@ internal unsafe partial class Module1 {
     /// </summary>
     internal static unsafe std.xz* qrj(std.xz* map, std.xz* source) {
         nint m = (nint)map;
-        for (int offset = 0; offset < 32; offset += 4) {
-            *(int*)(m + offset) = 0;
-        }
-        int block = (int)@new(4u);
-        *(int*)block = (int)m;
-        *(int*)m = block;
-        int head = (int)@new(72u);
-        *(int*)head = head;
-        *(int*)(head + 4) = head;
-        *(int*)(head + 8) = head;
-        *(byte*)(head + 64) = 1;
-        *(byte*)(head + 65) = 1;
-        *(int*)(m + 24) = head;
+        qri((yd*)map);
+        int head = *(int*)(m + 24);
         int root = CopyNodes(*(int*)(*(int*)((nint)source + 24) + 4), head, head);
         *(int*)(head + 4) = root;
         *(int*)(m + 28) = *(int*)((nint)source + 28);
