@@ -1,5 +1,8 @@
 using System;
 
+// The program's globals and the desktop stand-in are shared state: tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>Native blocks for the tests, all from the program's low heap (DESIGN rule 1).</summary>
 internal static unsafe class Native {
     internal static byte* Alloc(int size) => (byte*)Module1.@new((uint)size);
