@@ -713,7 +713,7 @@ unsafe partial class Module1
         }
         if (ta != 0)
         {
-            *((sbyte*)(target)) = (sbyte)(((256 - str) * *source + a / ta * str) / 256);
+            *((sbyte*)(((nint)p + offset + 3))) = (sbyte)(((256 - str) * *((byte*)(((nint)q + offset + 3))) + a / ta * str) / 256);
         }
     }
     /// <summary>
