@@ -614,14 +614,13 @@ internal unsafe partial class Module1
         }
     }
 
-    /// <summary>Command 1220 (reset): the edits 1200 and 1202 are emptied.</summary>
+    /// <summary>Command 1220 (reset): the edits 1200 and 1202 are emptied (the text goes in a 4-byte lParam, so it lies in the low heap).</summary>
     internal static unsafe void nyj(I1054* a)
     {
-        fixed (char* empty = "")
-        {
-            SetDlgItemTextW((HWND__*)*(int*)((nint)a + 16), 1200, empty);
-            SetDlgItemTextW((HWND__*)*(int*)((nint)a + 16), 1202, empty);
-        }
+        char* empty = (char*)@new(2u);
+        SetDlgItemTextW((HWND__*)*(int*)((nint)a + 16), 1200, empty);
+        SetDlgItemTextW((HWND__*)*(int*)((nint)a + 16), 1202, empty);
+        delete(empty);
     }
 
     /// <summary>Command 1220 (reset): the lists 1058 and 1060 lose their selection, and the panel follows.</summary>
