@@ -6,12 +6,15 @@ public unsafe class PathTests {
     [Fact]
     public void BuiltPathNamesTheKindFolderAndExistingFileIsFound() {
         byte* state = Native.Alloc(520);
-        string file = Path.GetTempFileName();
+        string file = Path.GetTempFileName(), dir = file + ".d";
         try {
-            Module1.baseDirectory = "C:\\Data";
+            Module1.baseDirectory = dir;
             Assert.Equal(1, Module1.BuildFilePath(state, Native.Wide("Stories"), Native.Wide("a.xml"), 3));
-            Assert.Equal("C:\\Data\\3\\Stories\\a.xml", new string((char*)state));
+            Assert.Equal(dir + "\\3\\Stories\\a.xml", new string((char*)state));
             Assert.Equal(0, Module1.FileExists(state));
+            Directory.CreateDirectory(Path.Combine(dir, "3", "Stories"));
+            File.WriteAllText(Path.Combine(dir, "3", "Stories", "a.xml"), "<a/>");
+            Assert.Equal(1, Module1.FileExists(state));
 
             Assert.Equal(1, Module1.BuildFilePath(state, null, Native.Wide(file), 3));
             Assert.Equal(file, new string((char*)state));
@@ -19,6 +22,9 @@ public unsafe class PathTests {
         } finally {
             Module1.baseDirectory = null;
             File.Delete(file);
+            if (Directory.Exists(dir)) {
+                Directory.Delete(dir, true);
+            }
         }
     }
 
