@@ -35,7 +35,8 @@ internal unsafe partial class Module1 {
     /// A window. Style (-16), exstyle (-20), procedure id (-4), parent or owner (-8), control id
     /// (-12), user data (-21) and, for dialogs, the DWL slots 0/4/8 are its GWL longs; visible and
     /// enabled are the WS_VISIBLE and WS_DISABLED bits of the style. Kept holds the last wParam and
-    /// lParam of each setting message (WM_SETFONT, LB_SETCURSEL, PBM_SETPOS...), keyed by that message.
+    /// lParam of each setting message (WM_SETFONT, LB_SETCURSEL, PBM_SETPOS...), keyed by that message;
+    /// ItemData the data of each list-box entry (LB_SETITEMDATA), keyed by its index.
     /// </summary>
     internal sealed class DesktopWindow {
         internal string ClassName, Text;
@@ -43,6 +44,7 @@ internal unsafe partial class Module1 {
         internal bool Invalid, Destroying;
         internal readonly Dictionary<int, int> Longs = new Dictionary<int, int>();
         internal readonly Dictionary<uint, (uint WParam, int LParam)> Kept = new Dictionary<uint, (uint WParam, int LParam)>();
+        internal readonly Dictionary<uint, int> ItemData = new Dictionary<uint, int>();
         internal readonly List<int> Children = new List<int>();
         internal readonly List<(uint Message, uint WParam, int LParam)> Messages = new List<(uint Message, uint WParam, int LParam)>();
     }
@@ -210,9 +212,9 @@ internal unsafe partial class Module1 {
 
     /// <summary>
     /// Text (WM_SETTEXT/GETTEXT/GETTEXTLENGTH; a status bar's part 0 is its text), font, list-box
-    /// selection, button check and pushed state, static icon, edit limit, progress position and
-    /// range, up-down position, range and buddy: each setting message is kept and its reading
-    /// message answers from it. Every other message returns 0.
+    /// selection and entry data, button check and pushed state, static icon, edit limit, progress
+    /// position and range, up-down position, range and buddy: each setting message is kept and its
+    /// reading message answers from it. Every other message returns 0.
     /// </summary>
     internal static int DefWindowProcW(HWND__* hWnd, uint Msg, uint wParam, int lParam) {
         DesktopWindow w = HandleTarget<DesktopWindow>((int)hWnd);
@@ -256,6 +258,8 @@ internal unsafe partial class Module1 {
             case 0xD5: return (int)Read(0xC5, 30000).WParam;
             case 0x186: Keep(Msg, wParam, 0); return (int)wParam; // LB_SETCURSEL
             case 0x188: return (int)Read(0x186, uint.MaxValue).WParam;
+            case 0x19A: w.ItemData[wParam] = lParam; return 0; // LB_SETITEMDATA
+            case 0x199: return w.ItemData.TryGetValue(wParam, out int data) ? data : 0;
             case 0x40B when w.ClassName == "msctls_statusbar32": // SB_SETTEXTW
                 if ((wParam & 0xFF) == 0) {
                     w.Text = lParam == 0 ? "" : new string((char*)lParam);

@@ -36,7 +36,7 @@ public unsafe class DequeTests {
     static int[] Read(int* d) {
         var values = new System.Collections.Generic.List<int>();
         for (cg* it = At(d, 0), end = End(d); Module1.ofc(it, end); Module1.odn(it)) {
-            values.Add((int)*Module1.nxn((std.np*)it));
+            values.Add(*(int*)Module1.nxn((std.np*)it));
         }
         return values.ToArray();
     }

@@ -2,10 +2,6 @@ using System.Linq;
 using Xunit;
 
 public unsafe class DialogTests {
-    static readonly int listProc = Module1.RegisterWindowProc(&SelectedList);
-
-    static int SelectedList(HWND__* h, uint message, uint wParam, int lParam) => message == 0x199 ? 77 : 0;
-
     static HWND__* Ctl(HWND__* parent, int id, string cls = "BUTTON", string text = "") => Module1.CreateWindowForCaller(parent, id, cls, text);
 
     static byte* Dialog(int size) {
@@ -96,7 +92,10 @@ public unsafe class DialogTests {
         byte* p = Panel(new[] { 184, 272, 276, 280, 284 });
         Module1.nwj((I1046*)p);
         Assert.Equal("100", States(p, ctls));
-        Module1.SetWindowLongW(H(p, 184), -4, listProc);
+        Module1.SendMessageW(H(p, 184), 0x186, 2, 0);
+        Module1.nwj((I1046*)p);
+        Assert.Equal("100", States(p, ctls));
+        Module1.SendMessageW(H(p, 184), 0x19A, 2, 77);
         Module1.nwj((I1046*)p);
         Assert.Equal("110", States(p, ctls));
         Module1.SendMessageW(H(p, 284), 0xF1, 1, 0);

@@ -75,7 +75,7 @@ public unsafe class FormatTests {
         Assert.True(Module1.pzp((std.ur*)vector, 1) == b);
         Assert.Throws<InvalidOperationException>(() => Module1.pzp((std.ur*)vector, 2));
 
-        var state = (boost.io.detail.vm*)Native.Alloc(28);
+        var state = (boost.io.detail.vm*)Native.Alloc(32);
         Module1.pzm(state, (boost.io.detail.vm*)(items + 60));
         Assert.Equal(4, Native.Int(locale, 4));
         Module1.pzi(state);

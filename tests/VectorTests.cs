@@ -9,7 +9,7 @@ public unsafe class VectorTests {
         Assert.Equal(new[] { v[0], v[0] }, new[] { b[0], e[0] });
         int[] items = new int[(e[1] - b[1]) / 4];
         for (uint i = 0; i < items.Length; i++) {
-            items[i] = (int)*Module1.VectorAt((std.ep*)v, i);
+            items[i] = *(int*)Module1.VectorAt((std.ep*)v, i);
         }
         return items;
     }
