@@ -739,6 +739,7 @@ internal partial class Module1
             Marshal.Copy((IntPtr)(void*)bytes, data, 0, length);
             stream = new MemoryStream();
             stream.Write(data, 0, data.Length);
+            stream.Seek(0L, SeekOrigin.Begin);
             // GDI+ needs the stream alive for the Bitmap's lifetime, so the handle takes a Bitmap
             // copy before either is disposed. The holder then owns that handle until DeleteObject
             // frees it.

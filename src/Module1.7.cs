@@ -1220,14 +1220,20 @@ internal partial class Module1
     {
         *(double*)((nint)b + 8) = 0.0;
         *(double*)b = 0.0;
-        // The image is loaded only to read its size and is disposed straight away. The result
-        // stays 0 by 0 when nothing is loaded.
-        System.Drawing.Image image = System.Drawing.Image.FromFile(new string(txt((std.ef*)((nint)a + 72))));
+        // The in-memory bitmap gives the size when one is set; else the image at the path is loaded
+        // only to read its size and is disposed straight away. The result stays 0 by 0 when
+        // neither is there.
+        System.Drawing.Image stored = ((System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)a + 104))).Target as System.Drawing.Image;
+        string path = new string(txt((std.ef*)((nint)a + 72)));
+        System.Drawing.Image image = stored ?? (System.IO.File.Exists(path) ? System.Drawing.Image.FromFile(path) : null);
         if (image != null)
         {
             *(double*)b = image.Width;
             *(double*)((nint)b + 8) = image.Height;
-            image.Dispose();
+            if (image != stored)
+            {
+                image.Dispose();
+            }
         }
 
         return b;
@@ -1280,14 +1286,16 @@ internal partial class Module1
     {
         if (buffer != null)
         {
-            // The stream stays open while the bitmap is decoded from it, and is disposed
-            // afterwards.
+            // GDI+ needs the stream alive for the decoded image's lifetime, so the item keeps a
+            // Bitmap copy and the decoded image and the stream are disposed.
             System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
             if (memoryStream != null)
             {
                 memoryStream.Write(buffer, 0, buffer.Length);
                 memoryStream.Seek(0L, System.IO.SeekOrigin.Begin);
-                System.Drawing.Bitmap bitmap = (System.Drawing.Bitmap)(object)System.Drawing.Image.FromStream((System.IO.Stream)memoryStream);
+                System.Drawing.Image decoded = System.Drawing.Image.FromStream((System.IO.Stream)memoryStream);
+                System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(decoded);
+                decoded.Dispose();
                 if (bitmap != null)
                 {
                     nint num = new System.IntPtr(*(int*)((nint)a + 104));

@@ -61,6 +61,9 @@ public unsafe class ImageTests {
         Bitmap first = Slot(item, 104);
         Assert.Equal(new Size(3, 2), first.Size);
         Assert.Equal("", Native.Text(item + 72));
+        double* size = (double*)Native.Alloc(16);
+        Module1.GetImageSize((I1092*)item, (I1035*)size);
+        Assert.Equal(new[] { 3.0, 2 }, new[] { size[0], size[1] });
         using (var source = new Bitmap(5, 4)) {
             Module1.SetImageBitmap((I1092*)item, source);
             Assert.NotSame(source, Slot(item, 104));
@@ -81,12 +84,14 @@ public unsafe class ImageTests {
             Assert.Throws<ArgumentException>(() => second.Width);
             Assert.Equal(path, Native.Text(item + 72));
             Assert.Equal(7, Native.Int(item, 100));
-            double* size = (double*)Native.Alloc(16);
             Module1.GetImageSize((I1092*)item, (I1035*)size);
             Assert.Equal(new[] { 3.0, 2 }, new[] { size[0], size[1] });
         } finally {
             Directory.Delete(folder, true);
         }
+        // A missing file gives 0 by 0.
+        Module1.GetImageSize((I1092*)item, (I1035*)size);
+        Assert.Equal(new[] { 0.0, 0 }, new[] { size[0], size[1] });
     }
 
     [Fact]
