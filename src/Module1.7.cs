@@ -1223,7 +1223,7 @@ internal partial class Module1
         // The in-memory bitmap gives the size when one is set; else the image at the path is loaded
         // only to read its size and is disposed straight away. The result stays 0 by 0 when
         // neither is there.
-        System.Drawing.Image stored = ((System.Runtime.InteropServices.GCHandle)new System.IntPtr(*(int*)((nint)a + 104))).Target as System.Drawing.Image;
+        System.Drawing.Bitmap stored = GetBitmap((eo*)((nint)a + 104));
         string path = new string(txt((std.ef*)((nint)a + 72)));
         System.Drawing.Image image = stored ?? (System.IO.File.Exists(path) ? System.Drawing.Image.FromFile(path) : null);
         if (image != null)
